@@ -15,16 +15,16 @@ public class Item
     /// <summary>
     /// The defaults make up the empty-slot marker: the name "Empty", ID 0 and a max stack of 0.
     /// </summary>
-    public Item(string name = "Empty", Sprite spriteAsset = null, string des = "", int maxStack = 0, int stackCount = 0, int itemID = 0, List<ItemCategories> itemTypes = null, string cdes = "")
+    public Item(string itemName = "Empty", Sprite asset = null, string description = "", int stackSize = 0, int weight = 0, int slots = 0, List<ItemCategories> categories = null, string codexDescription = "")
     {
-        this.itemName = name;
-        this.asset = spriteAsset;
-        this.description = des;
-        this.maxStackSize = maxStack;
-        this.stackSize = stackCount;
-        this.itemID = itemID;
-        this.itemTypes = itemTypes;
-        this.codexDescription = cdes;
+        this.itemName = itemName;
+        this.asset = asset;
+        this.description = description;
+        this.maxStackSize = stackSize;
+        this.stackSize = weight;
+        this.itemID = slots;
+        this.itemTypes = categories;
+        this.codexDescription = codexDescription;
     }
 
     public Item Copy()

@@ -188,7 +188,7 @@ public class ItemContainer : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             InventoryManager.Instance.inventory.addItemToInventory(item);
-            // The stackSize shown is the item's maximum stack, not the count that was picked up.
+            // The stackSize shown is the count that was picked up, not the item's maximum stack.
             InventoryManager.Instance.ShowCollectedItemText(item.itemName, item.stackSize);
             codexManager.AddItemCodex(item);
             Destroy(gameObject);

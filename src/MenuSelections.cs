@@ -1,6 +1,7 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using DungeonLevels;
 
 /// <summary>
 /// Single hub for the full-screen menus. Only one of inventory, codex, pause, crafting or tips is

@@ -30,7 +30,7 @@ public class StatusEffect
     public ElementalType damageType;
     public bool positiveEffect;
 
-    public StatusEffect(string name, StatusEffectType effectType, float timeDuration, Sprite asset, ElementalType damageType, int levelOfEffect = 1, bool positiveEffect = false, bool permanentEffect = false)
+    public StatusEffect(string name, StatusEffectType effectType, float timeDuration, Sprite asset = null, ElementalType damageType = ElementalType.Kinetic, int levelOfEffect = 1, bool positiveEffect = false, bool permanentEffect = false)
     {
         this.name = name;
         this.effectType = effectType;
