@@ -1,0 +1,174 @@
+// Stand-in for the Unity engine (not the engine): plain physics. Bodies move by their velocity (mass
+// 1, no gravity, no collision response); colliders are spheres of their radius around the object;
+// a pair that starts touching gets OnTriggerEnter or OnCollisionEnter.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force,
+        Acceleration,
+        Impulse,
+        VelocityChange,
+    }
+
+    [System.Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0,
+        FreezePositionX = 2,
+        FreezePositionY = 4,
+        FreezePositionZ = 8,
+        FreezePosition = 14,
+        FreezeRotation = 112,
+        FreezeAll = 126,
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity { get; set; }
+        public RigidbodyConstraints constraints { get; set; }
+        public bool isKinematic { get; set; }
+        public float maxDepenetrationVelocity { get; set; }
+
+        /// <summary>Force adds F·dt, Impulse and VelocityChange add F; a kinematic body takes none.</summary>
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            if (isKinematic)
+            {
+                return;
+            }
+            velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.deltaTime : force;
+            velocity = Frozen(velocity);
+        }
+
+        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
+        {
+            AddForce(new Vector3(x, y, z), mode);
+        }
+
+        private Vector3 Frozen(Vector3 v) => new Vector3(
+            (constraints & RigidbodyConstraints.FreezePositionX) != 0 ? 0 : v.x,
+            (constraints & RigidbodyConstraints.FreezePositionY) != 0 ? 0 : v.y,
+            (constraints & RigidbodyConstraints.FreezePositionZ) != 0 ? 0 : v.z);
+
+        internal void Step(float dt)
+        {
+            if (isKinematic)
+            {
+                return;
+            }
+            velocity = Frozen(velocity);
+            transform.position += velocity * dt;
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public LayerMask excludeLayers { get; set; }
+
+        internal virtual float Reach => 0.5f;
+
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    Rigidbody body = t.GetComponent<Rigidbody>();
+                    if (body != null)
+                    {
+                        return body;
+                    }
+                }
+                return null;
+            }
+        }
+
+        internal bool Touches(Vector3 center, float radius) => Vector3.Distance(transform.position, center) <= Reach + radius;
+
+        internal bool Excludes(Collider other) => (excludeLayers.value & (1 << other.gameObject.layer)) != 0;
+    }
+
+    public class SphereCollider : Collider
+    {
+        public float radius { get; set; } = 0.5f;
+        internal override float Reach => radius;
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public float radius { get; set; } = 0.5f;
+        internal override float Reach => radius;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size { get; set; } = Vector3.one;
+        internal override float Reach => Mathf.Max(size.x, Mathf.Max(size.y, size.z)) / 2f;
+    }
+
+    public class Collision
+    {
+        public Collision(Collider collider)
+        {
+            this.collider = collider;
+        }
+
+        public Collider collider { get; }
+        public GameObject gameObject => collider.gameObject;
+        public Transform transform => collider.transform;
+    }
+
+    public static class Physics
+    {
+        private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        /// <summary>Enabled colliders on active objects in the mask whose sphere touches this one.</summary>
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0) =>
+            Engine.Live<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Touches(position, radius)).ToArray();
+
+        /// <summary>Moves the bodies, then tells each pair that started touching.</summary>
+        internal static void Step()
+        {
+            foreach (Rigidbody body in Engine.Live<Rigidbody>())
+            {
+                body.Step(Time.deltaTime);
+            }
+            List<Collider> colliders = Engine.Live<Collider>().Where(c => c.enabled).ToList();
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Count; i++)
+            {
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider a = colliders[i];
+                    Collider b = colliders[j];
+                    if (a.gameObject == b.gameObject || (a.attachedRigidbody == null && b.attachedRigidbody == null) || !a.Touches(b.transform.position, b.Reach))
+                    {
+                        continue;
+                    }
+                    now.Add((a, b));
+                    if (touching.Contains((a, b)))
+                    {
+                        continue;
+                    }
+                    if (a.isTrigger || b.isTrigger)
+                    {
+                        Engine.SendMessage(a.gameObject, "OnTriggerEnter", b);
+                        Engine.SendMessage(b.gameObject, "OnTriggerEnter", a);
+                    }
+                    else if (!a.Excludes(b) && !b.Excludes(a))
+                    {
+                        Engine.SendMessage(a.gameObject, "OnCollisionEnter", new Collision(b));
+                        Engine.SendMessage(b.gameObject, "OnCollisionEnter", new Collision(a));
+                    }
+                }
+            }
+            touching = now;
+        }
+    }
+}
