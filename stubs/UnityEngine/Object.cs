@@ -169,7 +169,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField));
-                    if (f.IsInitOnly || f.IsNotSerialized || (!engineType && !serialized))
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || (!engineType && !serialized))
                     {
                         continue;
                     }
