@@ -28,6 +28,9 @@ public class Character : MonoBehaviour
         UpdateFacingDirection();
     }
 
+    /// <summary>
+    /// Nothing is common to every character's physics step; PlayerCharacter moves in its own.
+    /// </summary>
     protected void FixedUpdate()
     {
     }

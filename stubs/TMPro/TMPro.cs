@@ -13,7 +13,6 @@ namespace TMPro
     {
         TopLeft,
         Left,
-        Center,
         Right,
         MidlineRight,
     }
@@ -51,7 +50,6 @@ namespace TMPro
     {
         private int valueIndex;
 
-        public List<string> options { get; set; } = new List<string>();
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 
         /// <summary>Setting another value tells the listeners.</summary>

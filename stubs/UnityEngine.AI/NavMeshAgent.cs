@@ -18,9 +18,6 @@ namespace UnityEngine.AI
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
 
-        public bool hasPath => hasDestination;
-        public Vector3 destination => hasDestination ? destinationValue : transform.position;
-
         public Vector3 velocity
         {
             get => velocityValue;

@@ -29,8 +29,6 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        public bool interactable { get; set; } = true;
-
         /// <summary>Makes this the EventSystem's selected object.</summary>
         public void Select()
         {
@@ -44,7 +42,7 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button == PointerEventData.InputButton.Left && isActiveAndEnabled && interactable)
+            if (eventData.button == PointerEventData.InputButton.Left && isActiveAndEnabled)
             {
                 onClick.Invoke();
             }

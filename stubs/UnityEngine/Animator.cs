@@ -37,8 +37,6 @@ namespace UnityEngine
 
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
 
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-
         /// <summary>The clip that plays when this trigger is set or this bool turns true.</summary>
         public Clip On(string parameter)
         {

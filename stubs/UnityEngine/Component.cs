@@ -17,11 +17,7 @@ namespace UnityEngine
             set => gameObject.name = value;
         }
 
-        public string tag
-        {
-            get => gameObject.tag;
-            set => gameObject.tag = value;
-        }
+        public string tag => gameObject.tag;
 
         public bool CompareTag(string tagName) => gameObject.CompareTag(tagName);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -46,11 +42,6 @@ namespace UnityEngine
             Engine.coroutines.Add(coroutine);
             coroutine.Advance();
             return coroutine;
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
         }
     }
 

@@ -71,9 +71,9 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public LayerMask excludeLayers { get; set; }
 
-        internal virtual float Reach => 0.5f;
+        internal virtual float Reach => 0f;
 
-        public Rigidbody attachedRigidbody
+        internal Rigidbody attachedRigidbody
         {
             get
             {
@@ -94,22 +94,10 @@ namespace UnityEngine
         internal bool Excludes(Collider other) => (excludeLayers.value & (1 << other.gameObject.layer)) != 0;
     }
 
-    public class SphereCollider : Collider
-    {
-        public float radius { get; set; } = 0.5f;
-        internal override float Reach => radius;
-    }
-
     public class CapsuleCollider : Collider
     {
         public float radius { get; set; } = 0.5f;
         internal override float Reach => radius;
-    }
-
-    public class BoxCollider : Collider
-    {
-        public Vector3 size { get; set; } = Vector3.one;
-        internal override float Reach => Mathf.Max(size.x, Mathf.Max(size.y, size.z)) / 2f;
     }
 
     public class Collision
@@ -121,7 +109,6 @@ namespace UnityEngine
 
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         private float? aspectValue;
 
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
 
         /// <summary>Width over height of the screen unless set.</summary>
@@ -75,7 +74,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class ParticleSystem : Component

@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
-        public static float time => (float)timeValue;
         public static float unscaledTime => (float)unscaledValue;
 
         internal static void BeginFrame()
@@ -54,15 +53,9 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
-        Tab,
-        Return,
-        Escape,
-        Space,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        LeftShift,
-        Mouse0,
-        Mouse1,
+        G,
+        O,
+        V,
     }
 
     /// <summary>The old input calls, reading the same keyboard and mouse as the input system.</summary>
@@ -70,14 +63,7 @@ namespace UnityEngine
     {
         public static bool GetKeyDown(KeyCode key)
         {
-            string control = key switch
-            {
-                KeyCode.Return => "enter",
-                KeyCode.Mouse0 => "leftButton",
-                KeyCode.Mouse1 => "rightButton",
-                _ => char.ToLowerInvariant(key.ToString()[0]) + key.ToString().Substring(1),
-            };
-            return InputSystem.InputSystem.Control(control)?.wasPressedThisFrame ?? false;
+            return InputSystem.InputSystem.Control(key.ToString().ToLowerInvariant()).wasPressedThisFrame;
         }
 
         public static bool anyKeyDown => InputSystem.InputSystem.Controls.Any(c => c.wasPressedThisFrame);

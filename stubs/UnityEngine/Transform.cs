@@ -13,13 +13,7 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-        public Transform parent
-        {
-            get => parentValue;
-            set => SetParent(value);
-        }
-
-        public int childCount => children.Count;
+        public Transform parent => parentValue;
 
         public Vector3 position
         {
@@ -35,7 +29,6 @@ namespace UnityEngine
 
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         /// <summary>A child of a prefab is part of the prefab, out of the scene.</summary>
         public void SetParent(Transform newParent, bool worldPositionStays = true)

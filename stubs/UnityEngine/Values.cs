@@ -57,13 +57,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random generator = new System.Random();
-
-        /// <summary>Seeds the generator, so a run can be repeated.</summary>
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        private static readonly System.Random generator = new System.Random();
 
         /// <summary>A float between min and max, both included.</summary>
         public static float Range(float minInclusive, float maxInclusive) =>
