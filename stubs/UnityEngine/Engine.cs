@@ -24,9 +24,6 @@ namespace UnityEngine
 
         internal static string activeSceneName { get; private set; } = "";
 
-        /// <summary>The live objects of the loaded scene (and the kept ones), in creation order.</summary>
-        public static IReadOnlyList<GameObject> Objects => objects.Where(Object.IsAlive).ToList();
-
         internal static IReadOnlyList<string> SceneNames => scenes.Select(s => s.name).ToList();
 
         /// <summary>Registers a scene layout; the order of the calls is the build order.</summary>
@@ -237,7 +234,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends a message to every enabled script of an active object that has the method.</summary>
-        public static void SendMessage(GameObject go, string method, params object[] args)
+        internal static void SendMessage(GameObject go, string method, params object[] args)
         {
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
             {
