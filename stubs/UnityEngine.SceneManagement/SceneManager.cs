@@ -29,7 +29,7 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene
         {
             name = Engine.activeSceneName,
-            buildIndex = System.Linq.Enumerable.ToList(Engine.SceneNames).IndexOf(Engine.activeSceneName),
+            buildIndex = Engine.SceneNames.IndexOf(Engine.activeSceneName),
         };
     }
 }

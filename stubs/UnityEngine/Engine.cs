@@ -24,7 +24,7 @@ namespace UnityEngine
 
         internal static string activeSceneName { get; private set; } = "";
 
-        internal static IReadOnlyList<string> SceneNames => scenes.Select(s => s.name).ToList();
+        internal static List<string> SceneNames => scenes.Select(s => s.name).ToList();
 
         /// <summary>Registers a scene layout; the order of the calls is the build order.</summary>
         public static void AddScene(string name, Action layout)
@@ -185,10 +185,10 @@ namespace UnityEngine
         }
 
         internal static List<MonoBehaviour> Behaviours() =>
-            objects.ToList().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+            objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 
         internal static IEnumerable<T> Live<T>() where T : Component =>
-            objects.ToList().Where(go => Object.IsAlive(go) && go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).Where(Object.IsAlive).ToList();
+            objects.Where(go => Object.IsAlive(go) && go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).Where(Object.IsAlive).ToList();
 
         internal static List<Component> ComponentsBelow(GameObject go)
         {
