@@ -116,22 +116,24 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for the new behaviours; FixedUpdate and the physics step while time runs;
-        /// Update; the agents and animations; the coroutines; then the destroys and a scene load.
+        /// One frame: Start for the new behaviours, and for those their Start creates; FixedUpdate and
+        /// the physics step while time runs; Update; the agents and animations; the coroutines; then
+        /// the destroys and a scene load.
         /// </summary>
         public static void RunFrame()
         {
             frameCount++;
             Time.BeginFrame();
-            List<MonoBehaviour> behaviours = Behaviours();
-            foreach (MonoBehaviour b in behaviours)
+            List<MonoBehaviour> starting;
+            while ((starting = Behaviours().Where(b => b.awoken && !b.started && b.isActiveAndEnabled).ToList()).Count > 0)
             {
-                if (b.awoken && !b.started && b.isActiveAndEnabled)
+                foreach (MonoBehaviour b in starting)
                 {
                     b.started = true;
                     Send(b, "Start");
                 }
             }
+            List<MonoBehaviour> behaviours = Behaviours();
             if (Time.timeScale > 0)
             {
                 foreach (MonoBehaviour b in behaviours)

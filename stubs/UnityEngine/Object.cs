@@ -66,22 +66,30 @@ namespace UnityEngine
             }
         }
 
-        public static T FindObjectOfType<T>() where T : Object
+        /// <summary>Every live component of that type on an active object, in scene order.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
+            var found = new List<T>();
             foreach (GameObject go in Engine.objects)
             {
                 if (IsAlive(go) && go.activeInHierarchy)
                 {
                     foreach (Component c in go.components)
                     {
-                        if (c is T found && IsAlive(c))
+                        if (c is T t && IsAlive(c))
                         {
-                            return found;
+                            found.Add(t);
                         }
                     }
                 }
             }
-            return null;
+            return found.ToArray();
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            T[] found = FindObjectsOfType<T>();
+            return found.Length > 0 ? found[0] : null;
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
