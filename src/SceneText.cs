@@ -66,17 +66,18 @@ public class SceneText : MonoBehaviour
 
     IEnumerator FadeInText()
     {
+        int index = currentTextIndex;
         float elapsedTime = 0f;
         while (elapsedTime < fadeDuration)
         {
             float alpha = Mathf.Lerp(0f, 1f, elapsedTime / fadeDuration);
-            // Reads currentTextIndex every frame, so it affects whichever element is current.
-            textObjects[currentTextIndex].color = new Color(1f, 1f, 1f, alpha);
+            // Keeps to the element that was current when the fade began.
+            textObjects[index].color = new Color(1f, 1f, 1f, alpha);
 
             elapsedTime += Time.deltaTime;
             yield return null;
         }
-        textObjects[currentTextIndex].color = new Color(1f, 1f, 1f, 1f);
+        textObjects[index].color = new Color(1f, 1f, 1f, 1f);
     }
 
     public IEnumerator FadeOut()
