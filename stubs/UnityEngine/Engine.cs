@@ -93,7 +93,10 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Ends every object, coroutine and pending change, and sets time and input back.</summary>
+        /// <summary>
+        /// Ends every object, coroutine and pending change, and sets time and input back; the frame
+        /// count goes on, so no earlier press is seen again.
+        /// </summary>
         public static void Reset()
         {
             foreach (GameObject go in objects.ToList())
@@ -109,7 +112,6 @@ namespace UnityEngine
             pendingAwake.Clear();
             pendingScene = null;
             activeSceneName = "";
-            frameCount = 0;
             Time.Reset();
             InputSystem.InputSystem.ReleaseAll();
             Application.isQuitting = false;
