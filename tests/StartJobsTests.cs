@@ -171,4 +171,16 @@ public class StartJobsTests : IDisposable
         Lines("g");
         Assert.Equal((640, 480, true), (Screen.width, Screen.height, Screen.fullScreen));
     }
+
+    [Fact]
+    public void VStepsRoundFourResolutionsKeepingTheFullScreenChoice()
+    {
+        Play.Start("Main Scene");
+        Lines("g");
+        foreach ((int width, int height) in new[] { (640, 480), (1980, 1200), (3440, 1440), (2560, 1080), (640, 480) })
+        {
+            Lines("v");
+            Assert.Equal((width, height, true), (Screen.width, Screen.height, Screen.fullScreen));
+        }
+    }
 }
