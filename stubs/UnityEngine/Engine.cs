@@ -191,7 +191,7 @@ namespace UnityEngine
         internal static List<MonoBehaviour> Behaviours() =>
             objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 
-        internal static IEnumerable<T> Live<T>() where T : Component =>
+        internal static IEnumerable<T> Live<T>() where T : Object =>
             objects.Where(go => Object.IsAlive(go) && go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).Where(Object.IsAlive).ToList();
 
         internal static List<Component> ComponentsBelow(GameObject go)

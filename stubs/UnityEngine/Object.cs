@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -67,30 +68,9 @@ namespace UnityEngine
         }
 
         /// <summary>Every live component of that type on an active object, in scene order.</summary>
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var found = new List<T>();
-            foreach (GameObject go in Engine.objects)
-            {
-                if (IsAlive(go) && go.activeInHierarchy)
-                {
-                    foreach (Component c in go.components)
-                    {
-                        if (c is T t && IsAlive(c))
-                        {
-                            found.Add(t);
-                        }
-                    }
-                }
-            }
-            return found.ToArray();
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live<T>().ToArray();
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] found = FindObjectsOfType<T>();
-            return found.Length > 0 ? found[0] : null;
-        }
+        public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Clone(original, null, position, rotation);
