@@ -93,7 +93,7 @@ public static class MainScene
         Animator animator = go.AddComponent<Animator>();
         animator.On("Attack").Call(0.2f, "Attack", 1f);
         animator.On("Blocking").Enter(new PlayerBlockAnim());
-        UserInput(null, go.transform);
+        UserInput(go);
 
         var player = go.AddComponent<PlayerCharacter>();
         Fighter(player, 100, "Enemy", blood, poisonedBlood, damageText, pickup);

@@ -33,7 +33,7 @@ public static class Scenes
         Node("EventSystem").AddComponent<EventSystem>();
         Node("SceneTransitionData").AddComponent<SceneTransitionData>();
         var localization = Node("Localization").AddComponent<Localization>();
-        UserInput userInput = UserInput("UserInput");
+        UserInput userInput = UserInput(Node("UserInput"));
         userInput.sceneNeedsMouseAsBackup = true;
         Node("SetDefaultResolution").AddComponent<SetDefaultResolution>();
 
