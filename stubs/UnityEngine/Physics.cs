@@ -32,16 +32,18 @@ namespace UnityEngine
         public RigidbodyConstraints constraints { get; set; }
         public bool isKinematic { get; set; }
         public float maxDepenetrationVelocity { get; set; }
+        public float drag { get; set; }
 
-        /// <summary>Force adds F·dt, Impulse and VelocityChange add F; a kinematic body takes none.</summary>
+        private Vector3 pending;
+
+        /// <summary>Force adds F·dt, Impulse and VelocityChange add F, at the next step; a kinematic body takes none.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic)
             {
                 return;
             }
-            velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.deltaTime : force;
-            velocity = Frozen(velocity);
+            pending += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.deltaTime : force;
         }
 
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
@@ -60,7 +62,8 @@ namespace UnityEngine
             {
                 return;
             }
-            velocity = Frozen(velocity);
+            velocity = Frozen(velocity + pending) * (1f / (1f + drag * dt));
+            pending = Vector3.zero;
             transform.position += velocity * dt;
         }
     }
