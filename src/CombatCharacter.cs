@@ -163,8 +163,9 @@ public class CombatCharacter : Character
             if (hit.gameObject.tag == "Player" && hit.GetComponent<PlayerCharacter>().perfectBlock)
             {
                 // A perfect block by the player pushes this attacker away in the player's facing
-                // direction, and the hit still falls through to damage below.
+                // direction, and the hit deals no damage.
                 enemyKnockBack(hit.GetComponent<PlayerCharacter>().isFacingLeft);
+                continue;
             }
             /// Potentially Check if the attack can be blocked from behind, (with a better weapon)
             /// Check if the attacked entity can block the attack or evade it.
@@ -575,7 +576,7 @@ public class CombatCharacter : Character
         {
             direction = new Vector3(1, 0, 0);
         }
-        enemyKnockBackStun();
+        StartCoroutine(KnockBack());
     }
 
     IEnumerator KnockBack()
