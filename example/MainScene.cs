@@ -1,4 +1,5 @@
 // Stand-in for the editor's scene files (which are not written): the scenes laid out in code.
+using System.Collections;
 using System.Collections.Generic;
 using AYellowpaper.SerializedCollections;
 using TMPro;
@@ -73,14 +74,15 @@ public static class MainScene
         enemies.playerCam = playerCam;
         enemies.playerSpawnBuffer = 2f;
 
-        Player(codex, blood, poisonedBlood, damageText, pickup);
+        camera.transform.SetParent(Player(codex, blood, poisonedBlood, damageText, pickup).transform);
         Object.Instantiate(ghoulPrefab, new Vector3(10, Ground, 3.4f), Quaternion.identity).name = "Ghoul";
 
         WorldLoop(canvas, ghoulPrefab);
         Scenes.FadeScreen(canvas);
     }
 
-    private static void Player(CodexManager codex, ParticleSystem blood, ParticleSystem poisonedBlood, GameObject damageText, GameObject pickup)
+    /// <summary>The hunter; the camera goes under it and follows it.</summary>
+    private static GameObject Player(CodexManager codex, ParticleSystem blood, ParticleSystem poisonedBlood, GameObject damageText, GameObject pickup)
     {
         GameObject go = Node("Player", null, new Vector3(0, Ground, 3.4f));
         go.tag = "Player";
@@ -88,7 +90,7 @@ public static class MainScene
         SpriteChild("Sprite", go.transform, "Hunter");
         Node("AttackPoint", go.transform, new Vector3(0.6f, 0, 0));
         SpriteChild("StunHalo", go.transform, "StunHalo").gameObject.SetActive(false);
-        go.AddComponent<Rigidbody>();
+        go.AddComponent<Rigidbody>().drag = 1f;
         go.AddComponent<CapsuleCollider>();
         Animator animator = go.AddComponent<Animator>();
         animator.On("Attack").Call(0.2f, "Attack", 1f);
@@ -109,6 +111,7 @@ public static class MainScene
         player.perfectBlockStunDuration = 2f;
         player.perfectBlockCD = 1f;
         player.perfectBlockDuration = 0.2f;
+        return go;
     }
 
     /// <summary>An enemy prefab's body: sprite, hand, halo, agent, collider and its attack clip.</summary>
@@ -357,8 +360,10 @@ public static class MainScene
         fade.AddComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
         fade.AddComponent<Animator>().On("loopFade")
             .Call(0f, "playerLoopingStart")
+            .Call(0f, "Darken")
             .Call(0.5f, "playerPositionLoop")
             .Call(1f, "playerLoopingEnd");
+        fade.AddComponent<LoopFadeClip>();
         var loop = fade.AddComponent<WorldLoopFade>();
         loop.leftBound = Bound("LeftBound", -41f, fade);
         loop.rightBound = Bound("RightBound", 38f, fade);
@@ -378,5 +383,27 @@ public static class MainScene
         trigger.radius = 1.5f;
         go.AddComponent<WorldLooper>().loopFade = loopFade;
         return go;
+    }
+}
+
+/// <summary>
+/// The loop fade's clip curve (an asset in the editor, written as code): the image darkens over half
+/// a second, while the player is moved, and clears over the next half.
+/// </summary>
+public class LoopFadeClip : MonoBehaviour
+{
+    private void Darken()
+    {
+        StartCoroutine(Fade(GetComponent<Image>()));
+    }
+
+    private IEnumerator Fade(Image image)
+    {
+        for (float t = 0f; t < 1f; t += Time.deltaTime)
+        {
+            image.color = new Color(0f, 0f, 0f, 1f - Mathf.Abs(1f - 2f * t));
+            yield return null;
+        }
+        image.color = new Color(0f, 0f, 0f, 0f);
     }
 }
