@@ -110,7 +110,7 @@ public static class Play
                 TMP_Text t when t.enabled => "\"" + t.text.Replace("\n", " / ") + "\" size " + t.fontSize + Alpha(t.color.a * t.crossFadeAlpha),
                 Image i when i.enabled => "image " + Name(i.sprite) + " fill " + i.fillAmount.ToString("0.00") + " alpha " + i.color.a.ToString("0.00"),
                 TMP_Dropdown d => "dropdown " + d.value,
-                SpriteRenderer s when s.enabled => "sprite " + Name(s.sprite) + " at " + s.transform.position + " tilt " + Tilt(s.transform.rotation),
+                SpriteRenderer s when s.enabled => "sprite " + Name(s.sprite) + " at " + s.transform.position + " tilt " + Tilt(s.transform.rotation) + Facing(Root(s.transform)),
                 ParticleSystem p => "particles at " + p.transform.position,
                 _ => null,
             };
@@ -125,6 +125,9 @@ public static class Play
             Console.WriteLine(line);
         }
     }
+
+    /// <summary>Which way a character's sprite is turned, as its animator's IsLeft would flip it.</summary>
+    private static string Facing(Transform root) => root.GetComponent<Character>() is Character c ? (c.isFacingLeft ? " facing left" : " facing right") : "";
 
     private static string Alpha(float alpha) => alpha < 0.995f ? " alpha " + alpha.ToString("0.00") : "";
 
