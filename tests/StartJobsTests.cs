@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using DungeonLevels;
 using TMPro;
@@ -12,31 +11,8 @@ using Xunit;
 /// <summary>
 /// Jobs 1-6, played from the start through the example's scenes and input lines.
 /// </summary>
-public class StartJobsTests : IDisposable
+public class StartJobsTests : SceneTests
 {
-    private readonly StringWriter log = new StringWriter();
-    private readonly TextWriter console = Console.Out;
-
-    public StartJobsTests()
-    {
-        Localization.currentLocaleID = 0;
-        Console.SetOut(log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(console);
-        Localization.currentLocaleID = 0;
-    }
-
-    private static void Lines(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            Play.Line(line);
-        }
-    }
-
     private static string[] ShownPanels() =>
         new[] { "TitlePanel", "SettingsPanel", "ControlsPanel", "CreditsPanel", "AdvancedSettingsPanel" }
             .Where(name => GameObject.Find(name) != null).ToArray();
