@@ -219,11 +219,10 @@ public class CombatCharacter : Character
     /// <param name="canOverflowHealth"></param>
     public void Heal(float amountHealed, bool canOverflowHealth = false)
     {
-        // Means we are dealing with an item we can't/shouldn't overheal. Let's make sure that emphasis.
+        // Means we are dealing with an item we can't/shouldn't overheal: heal only up to the maximum.
         if (maxHealth < currentHealth + amountHealed && !canOverflowHealth)
         {
-            currentHealth = maxHealth;
-            return;
+            amountHealed = maxHealth - currentHealth;
         }
 
         float previousHealthPercentage = currentHealth / maxHealth;
