@@ -235,7 +235,9 @@ public class CraftingTable : MonoBehaviour
         {
             Debug.Log("collectedID index " + i.ToString() + ":" + collectedItemIDs[i].ToString());
         }
-        // checks all the items in the crafting bench and moves them back to inventory
+        // checks all the items in the crafting bench and moves them back to inventory; the swap
+        // goes from bench to inventory only while the cursor is on the bench side
+        InventoryManager.Instance.cursorIsInCraftingMenu = true;
         for (int i = 0; i < 6; i++)
         {
             currentlySelectedSlot = i;
