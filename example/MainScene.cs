@@ -283,6 +283,7 @@ public static class MainScene
         show.SetActive(true);
     }
 
+    /// <summary>The menu hub and its HUD; each side label is on its button and hides with it.</summary>
     private static void Hub(Transform canvas, InventoryManager inventory, CodexManager codex, CraftingTable table, PauseController pause, TipBoard tips, TextMeshProUGUI collected)
     {
         var hub = Node("MenuSelections").AddComponent<MenuSelections>();
@@ -293,10 +294,10 @@ public static class MainScene
         hub.tipMenu = tips.CurrentTips;
         hub.titleText = Text("TitleText", canvas, "");
         hub.exitText = Text("ExitText", canvas, "Esc: Close");
-        hub.leftMenuText = Text("LeftMenuText", canvas, "");
-        hub.rightMenuText = Text("RightMenuText", canvas, "");
         hub.leftButton = Button("LeftButton", canvas, "Q");
         hub.rightButton = Button("RightButton", canvas, "E");
+        hub.leftMenuText = Text("LeftMenuText", hub.leftButton.transform, "");
+        hub.rightMenuText = Text("RightMenuText", hub.rightButton.transform, "");
         hub.collectedItemText = collected;
     }
 
