@@ -18,11 +18,7 @@ public class FightJobsTests : SceneTests
         Play.Start("Main Scene");
     }
 
-    private static PlayerCharacter Player => PlayerCharacter.Singleton;
-
     private static AdultGhoulMovement Ghoul => GameObject.Find("Ghoul").GetComponent<AdultGhoulMovement>();
-
-    private int Count(string text) => log.ToString().Split('\n').Count(l => l.Contains(text));
 
     /// <summary>Walks up to the ghoul and runs until its first hit lands; it hits every 122 frames after.</summary>
     private void UntilTheGhoulsFirstHit()

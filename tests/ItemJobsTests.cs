@@ -31,19 +31,13 @@ public class ItemJobsTests : SceneTests
         }
     }
 
-    private static PlayerCharacter Player => PlayerCharacter.Singleton;
-
     private static InventoryManager Bag => InventoryManager.Instance;
 
     private static IEnumerable<Item> Cells() => Player.inventory.items.SelectMany(column => column);
 
     private static int Held(string itemName) => Cells().Where(item => item.itemName == itemName).Sum(item => item.stackSize);
 
-    private static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
-
     private static bool Shown(string name) => GameObject.Find(name) != null;
-
-    private int Count(string text) => log.ToString().Split('\n').Count(l => l.Contains(text));
 
     /// <summary>Puts a herb of that kind under the hunter for a frame, so it is picked up.</summary>
     private static void PickUp(string herb)

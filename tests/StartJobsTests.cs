@@ -17,8 +17,6 @@ public class StartJobsTests : SceneTests
         new[] { "TitlePanel", "SettingsPanel", "ControlsPanel", "CreditsPanel", "AdvancedSettingsPanel" }
             .Where(name => GameObject.Find(name) != null).ToArray();
 
-    private static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
-
     /// <summary>Play, then past the intro's delay, its three lines and the press that leaves it.</summary>
     private static void IntoTheGame()
     {
