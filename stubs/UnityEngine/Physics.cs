@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not the engine): plain physics. Bodies move by their velocity (mass
-// 1, no gravity, no collision response); colliders are spheres of their radius around the object;
-// a pair that starts touching gets OnTriggerEnter or OnCollisionEnter.
+// 1, no gravity); colliders are spheres of their radius around the object, or boxes; a pair that
+// starts touching gets OnTriggerEnter or OnCollisionEnter. The only collision response is a wall's:
+// a solid box with no body stops a moving body's solid collider at its face.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -92,7 +93,10 @@ namespace UnityEngine
             }
         }
 
-        internal bool Touches(Vector3 center, float radius) => Vector3.Distance(transform.position, center) <= Reach + radius;
+        /// <summary>The point of this collider's core nearest the point: a sphere's centre, a box's clamped point.</summary>
+        internal virtual Vector3 Closest(Vector3 point) => transform.position;
+
+        internal bool Touches(Vector3 center, float radius) => Vector3.Distance(Closest(center), center) <= Reach + radius;
 
         internal bool Excludes(Collider other) => (excludeLayers.value & (1 << other.gameObject.layer)) != 0;
     }
@@ -101,6 +105,40 @@ namespace UnityEngine
     {
         public float radius { get; set; } = 0.5f;
         internal override float Reach => radius;
+    }
+
+    /// <summary>An axis-aligned box of that size around the object's position plus center.</summary>
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
+
+        internal override Vector3 Closest(Vector3 point)
+        {
+            Vector3 middle = transform.position + center;
+            return new Vector3(
+                System.Math.Clamp(point.x, middle.x - size.x / 2f, middle.x + size.x / 2f),
+                System.Math.Clamp(point.y, middle.y - size.y / 2f, middle.y + size.y / 2f),
+                System.Math.Clamp(point.z, middle.z - size.z / 2f, middle.z + size.z / 2f));
+        }
+
+        /// <summary>Sets an overlapping body back to touching this wall's face and drops its velocity into it.</summary>
+        internal void Stop(Collider other, Rigidbody body)
+        {
+            Vector3 away = other.transform.position - Closest(other.transform.position);
+            float distance = away.magnitude;
+            if (distance == 0f || distance >= other.Reach)
+            {
+                return;
+            }
+            Vector3 normal = away / distance;
+            body.transform.position += normal * (other.Reach - distance);
+            float into = body.velocity.x * normal.x + body.velocity.y * normal.y + body.velocity.z * normal.z;
+            if (into < 0f)
+            {
+                body.velocity -= normal * into;
+            }
+        }
     }
 
     public class Collision
@@ -122,7 +160,7 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0) =>
             Engine.Live<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Touches(position, radius)).ToArray();
 
-        /// <summary>Moves the bodies, then tells each pair that started touching.</summary>
+        /// <summary>Moves the bodies, sets them back out of the walls, then tells each pair that started touching.</summary>
         internal static void Step()
         {
             foreach (Rigidbody body in Engine.Live<Rigidbody>())
@@ -130,6 +168,13 @@ namespace UnityEngine
                 body.Step(Time.deltaTime);
             }
             List<Collider> colliders = Engine.Live<Collider>().Where(c => c.enabled).ToList();
+            foreach (BoxCollider wall in colliders.OfType<BoxCollider>().Where(w => !w.isTrigger && w.attachedRigidbody == null))
+            {
+                foreach (Collider other in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic))
+                {
+                    wall.Stop(other, other.attachedRigidbody);
+                }
+            }
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -137,7 +182,7 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i];
                     Collider b = colliders[j];
-                    if (a.gameObject == b.gameObject || (a.attachedRigidbody == null && b.attachedRigidbody == null) || !a.Touches(b.transform.position, b.Reach))
+                    if (a.gameObject == b.gameObject || (a.attachedRigidbody == null && b.attachedRigidbody == null) || !a.Touches(b.Closest(a.transform.position), b.Reach))
                     {
                         continue;
                     }
