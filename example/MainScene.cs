@@ -374,6 +374,14 @@ public static class MainScene
         loop.playerNoEnemySpawnRadius = 8f;
         loop.enemyNoEnemySpawnRadius = 3f;
         loop.ghoulPrefab = ghoulPrefab;
+        Wall("FrontEdge", 2.131919f - 0.5f - 1f);
+        Wall("BackEdge", 4.618576f + 0.5f + 1f);
+    }
+
+    /// <summary>A wall two units thick along one edge of the strip, past both bounds; its face lets the hunter's centre reach the edge.</summary>
+    private static void Wall(string name, float z)
+    {
+        Node(name, null, new Vector3(-1.5f, Ground, z)).AddComponent<BoxCollider>().size = new Vector3(100f, 10f, 2f);
     }
 
     private static GameObject Bound(string name, float x, GameObject loopFade)

@@ -44,11 +44,11 @@ public class FightJobsTests : SceneTests
 
         Lines("a");
         Assert.True(Player.isFacingLeft);
-        Lines("w 20");
-        float z = Player.transform.position.z;
-        Assert.True(z > 4f);
-        Lines("s 40");
-        Assert.True(Player.transform.position.z < z - 1f);
+        // Held keys take the hunter to the strip's back and front edges and no further.
+        Lines("w 60");
+        Assert.InRange(Player.transform.position.z, 4.6f, 4.62f);
+        Lines("s 200");
+        Assert.InRange(Player.transform.position.z, 2.13f, 2.15f);
 
         foreach (Transform character in new[] { Player.transform, Ghoul.transform })
         {
@@ -182,11 +182,13 @@ public class FightJobsTests : SceneTests
     {
         GameObject firstGhoul = GameObject.Find("Ghoul");
         Image fade = GameObject.Find("LoopFade").GetComponent<Image>();
+        Lines("w 60");
         for (int frame = 0; frame < 600 && fade.color.a < 0.9f; frame++)
         {
             Lines("d");
         }
         Assert.True(Player.transform.position.x > 35f);
+        Assert.InRange(Player.transform.position.z, 4.6f, 4.62f);
         Assert.Equal(HunterStates.invincible, Player.currentCondition);
 
         Lines("wait 60");
