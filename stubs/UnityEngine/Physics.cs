@@ -168,11 +168,12 @@ namespace UnityEngine
                 body.Step(Time.deltaTime);
             }
             List<Collider> colliders = Engine.Live<Collider>().Where(c => c.enabled).ToList();
+            var moving = colliders.Where(c => !c.isTrigger).Select(c => (collider: c, body: c.attachedRigidbody)).Where(m => m.body != null && !m.body.isKinematic).ToList();
             foreach (BoxCollider wall in colliders.OfType<BoxCollider>().Where(w => !w.isTrigger && w.attachedRigidbody == null))
             {
-                foreach (Collider other in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic))
+                foreach ((Collider collider, Rigidbody body) in moving)
                 {
-                    wall.Stop(other, other.attachedRigidbody);
+                    wall.Stop(collider, body);
                 }
             }
             var now = new HashSet<(Collider, Collider)>();
