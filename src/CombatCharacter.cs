@@ -274,8 +274,8 @@ public class CombatCharacter : Character
     /// </summary>
     public virtual void TakeDamage(float damageTaken = 0, List<ElementalType> attackingElementalTypes = null, StatusEffect effectToApply = null)
     {
-        /// Prevent damage for dead entities.
-        if (dead == true)
+        /// Prevent damage for dead entities and those that can't be injured.
+        if (dead == true || !killable)
             return;
 
         // Untyped damage counts as Kinetic, so the dictionary must hold a Kinetic entry.
@@ -293,8 +293,7 @@ public class CombatCharacter : Character
             damageTaken *= temp;
         }
 
-        // Health can drop below zero and the damage text shows the scaled amount. The killable
-        // flag is never checked here.
+        // Health can drop below zero and the damage text shows the scaled amount.
         currentHealth -= damageTaken;
 
         /// Show damage text
@@ -326,7 +325,7 @@ public class CombatCharacter : Character
                     if (!checkEffect.permanent && (checkEffect.timeCount < effectToApply.timeCount
                         || checkEffect.effectLevel < effectToApply.effectLevel))
                     {
-                        activeStatusEffects[i].startEffect(this);
+                        effectToApply.startEffect(this);
                         activeStatusEffects[i] = effectToApply;
                         addNewEffect = false;
                     }
@@ -406,7 +405,11 @@ public class CombatCharacter : Character
         // Set the color property of the blood material
         bloodMaterial.SetColor("_Color", bloodyColor);
 
-        // Apply the blood material to the sprite renderer
+        // Apply the blood material to the sprite renderer, destroying an earlier hit's one still on it
+        if (spriteRenderer.material != originalMaterial)
+        {
+            Destroy(spriteRenderer.material);
+        }
         spriteRenderer.material = bloodMaterial;
     }
 
@@ -415,8 +418,13 @@ public class CombatCharacter : Character
         // Wait for the specified delay
         yield return new WaitForSeconds(shaderEffectDuration);
 
-        // Restore the original material of the sprite
-        transform.GetChild(0).GetComponent<SpriteRenderer>().material = originalMaterial;
+        // Restore the original material of the sprite; the hit's blood material is destroyed
+        SpriteRenderer spriteRenderer = transform.GetChild(0).GetComponent<SpriteRenderer>();
+        if (spriteRenderer.material != originalMaterial)
+        {
+            Destroy(spriteRenderer.material);
+        }
+        spriteRenderer.material = originalMaterial;
     }
 
     private void ShowDamageText(float damageAmount)
@@ -641,7 +649,7 @@ public class CombatCharacter : Character
                     if (!checkEffect.permanent && (checkEffect.timeCount < effectToApply.timeCount
                         || checkEffect.effectLevel < 1))
                     {
-                        activeStatusEffects[i].startEffect(this);
+                        effectToApply.startEffect(this);
                         activeStatusEffects[i] = effectToApply;
                         addNewEffect = false;
                     }

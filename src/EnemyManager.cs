@@ -77,9 +77,12 @@ public class EnemyManager : MonoBehaviour
             bool validSpawnLoc = true;
             Vector3 offset;
 
-            // Keeps drawing points until one passes every check.
+            // Keeps drawing points until one passes every check, and gives up (spawning nothing)
+            // when none has passed in 1000 draws.
+            int draws = 0;
             while (true)
             {
+                if (++draws > 1000) return;
                 validSpawnLoc = true;
                 offset = new Vector3(Random.Range(-40f, 37f), 2.898349f, Random.Range(2.131919f, 4.618576f));
 

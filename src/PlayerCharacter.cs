@@ -306,7 +306,8 @@ public class PlayerCharacter : CombatCharacter
 
     public override void ApplyMovementModifier(float modifier)
     {
-        movementSpeed *= movementSpeedModifier;
+        movementSpeedModifier = modifier;
+        movementSpeed = topSpeed * movementSpeedModifier;
     }
 
     /// <summary>

@@ -36,9 +36,9 @@ public class WorldLoopFade : MonoBehaviour
         //enemy spawning between 2 and 3 spawns
         if (respawnEnemiesNum == -1)
         {
-            // Random.Range with ints leaves out the maximum. Values 0 to 3 are 4 of the 10
+            // Random.Range with ints leaves out the maximum. Values 0 to 2 are 3 of the 10
             // outcomes and give two enemies. The rest give three.
-            if (Random.Range(0, 10) <= 3)
+            if (Random.Range(0, 10) < 3)
             {
                 respawnEnemies();
                 respawnEnemies();

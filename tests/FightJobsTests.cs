@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -158,6 +159,11 @@ public class FightJobsTests : SceneTests
 
         Lines("tab", "e", "wait", "click MonsterButton");
         Assert.Equal("Adult Ghoul", GameObject.Find("CodexName").GetComponent<TMP_Text>().text);
+        // With no clear spot left on the stage, the next death spawns no ghoul and the game goes on.
+        EnemyManager.Singleton.noSpawnRadius = 1000f;
+        Assert.True(Task.Run(() => newGhoul.GetComponent<AdultGhoulMovement>().TakeDamage(1000f)).Wait(10000));
+        Lines("wait");
+        Assert.Null(GameObject.Find("Ghoul(Clone)"));
     }
 
     [Fact]
@@ -229,12 +235,21 @@ public class FightJobsTests : SceneTests
     }
 
     [Fact]
-    public void EveryAttackingElementScalesTheDamageAndTheDeadTakeNone()
+    public void EveryAttackingElementScalesTheDamageALongerEffectReplacesTheOldAndTheUnkillableAndTheDeadTakeNone()
     {
         AdultGhoulMovement ghoul = Ghoul;
         ghoul.TakeDamage(30f, new List<ElementalType> { ElementalType.Kinetic, ElementalType.ToxicM });
         Assert.Equal(55f, ghoul.currentHealth);
 
+        // A longer stun of the same kind replaces the one on the ghoul and is the one started.
+        ghoul.TakeDamage(0f, null, new StatusEffect("stun", StatusEffect.StatusEffectType.Stunned, 1f));
+        ghoul.TakeDamage(0f, null, new StatusEffect("stun", StatusEffect.StatusEffectType.Stunned, 3f));
+        Assert.Equal(1, Count("Ghoul should now be stunned for 3 seconds"));
+
+        Build.Set(ghoul, "killable", false);
+        ghoul.TakeDamage(30f);
+        Assert.Equal(55f, ghoul.currentHealth);
+        Build.Set(ghoul, "killable", true);
         ghoul.TakeDamage(60f);
         Assert.True(ghoul.dead);
         ghoul.TakeDamage(30f);
