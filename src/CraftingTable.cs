@@ -338,8 +338,8 @@ public class CraftingTable : MonoBehaviour
     }
 
     /// <summary>
-    /// Locale 0 is shown as is; locale 1 also turns on right-to-left text and right alignment.
-    /// Neither setting is turned back off when switching to locale 0.
+    /// Locale 0 is shown left to right and left aligned; locale 1 turns on right-to-left text and
+    /// right alignment.
     /// </summary>
     public void RefreshCraftingItemDescription()
     {
@@ -347,6 +347,8 @@ public class CraftingTable : MonoBehaviour
 
         if (craftingSlotItems[5].itemID != 0 && Localization.currentLocaleID == 0)
         {
+            craftedItemName.isRightToLeftText = false;
+            craftedItemDescription.alignment = TextAlignmentOptions.Left;
             craftedItemName.text = craftingSlotItems[5].itemName;
             craftedItemDescription.text = craftingSlotItems[5].description;
         }
@@ -453,9 +455,11 @@ public class CraftingTable : MonoBehaviour
             countEmpty = collectedItemIDs.Count(w => w == 0);
         }
 
+        // A recipe is made only once any earlier result still in slot 5 has gone to the inventory;
+        // a full inventory keeps it there, and nothing is made. An empty slot 5 (ID 0) always goes.
         // Mistletoe (100) and stick/rock (3) with two empty slots. Besides the item, this also
         // sets the poison element on the equipped weapon.
-        if (countMistltoe == 1 && countStickRock == 1 && countEmpty == 2)
+        if (countMistltoe == 1 && countStickRock == 1 && countEmpty == 2 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
         {
             Debug.Log("POISON SWORD");
             for (int q = 0; q < 4; q++)
@@ -464,9 +468,6 @@ public class CraftingTable : MonoBehaviour
                 // put.
                 RemoveItemFromCraftingSlots(q);
             }
-            // Any earlier result still in slot 5 goes to the inventory before it is replaced;
-            // while slot 5 is empty, this passes an ID 0 item.
-            InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]);
             //display name of item in
             if (Localization.currentLocaleID == 0)
             {
@@ -487,14 +488,13 @@ public class CraftingTable : MonoBehaviour
             poisonWeapon.weaponElements = new List<ElementalType> { ElementalType.ToxicM };
             PlayerCharacter.Singleton.SetEquippedWeapon(poisonWeapon);
         }
-        else if (countMushrooms == 2 && countStickRock == 1 && countEmpty == 1)
+        else if (countMushrooms == 2 && countStickRock == 1 && countEmpty == 1 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
         {
             Debug.Log("HEALTH POTION");
             for (int w = 0; w < 4; w++)
             {
                 RemoveItemFromCraftingSlots(w);
             }
-            InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]);
             //display name of item in
             if (Localization.currentLocaleID == 0)
             {
@@ -511,14 +511,13 @@ public class CraftingTable : MonoBehaviour
             }
 
         }
-        else if (countMonsterEye == 1 && countMushrooms == 1 && countHerbs == 1 && countFlowers == 1)
+        else if (countMonsterEye == 1 && countMushrooms == 1 && countHerbs == 1 && countFlowers == 1 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
         {
             Debug.Log("MONSTER POTION");
             for (int e = 0; e < 4; e++)
             {
                 RemoveItemFromCraftingSlots(e);
             }
-            InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]);
             //display name of item in
             if(Localization.currentLocaleID == 0)
             {

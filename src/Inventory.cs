@@ -40,6 +40,7 @@ public class Inventory
                 items[col][row] = new Item();
             }
         }
+        isFull = false;
     }
 
     public bool addItemToInventory(Item itemToAdd, int col, int row, bool overrideCurrentItem = false)
@@ -82,8 +83,8 @@ public class Inventory
                 }
             }
         }
-        // isFull is set only by a failed search and is never cleared here, so once it is set, only
-        // existing stacks can take new items.
+        // isFull is set by a failed search and cleared when a cell is emptied, so while it is set,
+        // only existing stacks can take new items.
         if (isFull)
         { 
             return false;
@@ -116,11 +117,18 @@ public class Inventory
         {
             for (int y = 0; y < rows; y++)
             {
-                if (items[x][y].itemID == removeID)
+                if (items[x][y].itemID == removeID && ammountToRemove > 0)
                 {
-                    // Every matching slot loses the amount. A slot that drops to 0 keeps its item
-                    // ID, and a slot with too few is left unchanged.
-                    items[x][y].decreaseStackSize(ammountToRemove);
+                    // Matching slots give up the amount between them, in order; a slot that drops
+                    // to 0 is emptied.
+                    int taken = Mathf.Min(ammountToRemove, items[x][y].stackSize);
+                    items[x][y].decreaseStackSize(taken);
+                    ammountToRemove -= taken;
+                    if (items[x][y].stackSize == 0)
+                    {
+                        items[x][y] = new Item();
+                        isFull = false;
+                    }
                 }
             }
         }
@@ -135,6 +143,7 @@ public class Inventory
                 if (items[x][y].itemID == removeID)
                 {
                     items[x][y] = new Item();
+                    isFull = false;
                 }
             }
         }
@@ -149,6 +158,7 @@ public class Inventory
                 if (items[x][y].itemID == removalItem.itemID)
                 {
                     items[x][y] = new Item();
+                    isFull = false;
                 }
             }
         }
@@ -158,6 +168,7 @@ public class Inventory
     {
         Item itemRemoved = items[col][row];
         items[col][row] = new Item();
+        isFull = false;
         return itemRemoved;
     }
 

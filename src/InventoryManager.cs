@@ -91,11 +91,10 @@ public class InventoryManager : MonoBehaviour
             collectedItemQueue.Enqueue(message);
         }
 
-        // When a message is already showing, the new one is only queued and the visible text is
-        // hidden; no new coroutine starts on this call.
+        // When a message is already showing, the new one is only queued; the running coroutine
+        // shows it next, and no new coroutine starts on this call.
         if (collectedItemText.gameObject.activeSelf)
         {
-            collectedItemText.gameObject.SetActive(false);
             return;
         }
         // Now, if we're not paused, we display some text
@@ -298,6 +297,8 @@ public class InventoryManager : MonoBehaviour
             // A description of null shows as blank; an empty string is shown as it is.
             if (item.description != null && Localization.currentLocaleID == 0) 
             {
+                selectedItemDescription.isRightToLeftText = false;
+                selectedItemDescription.alignment = TextAlignmentOptions.MidlineLeft;
                 selectedItemDescription.text = item.description;
             }
             else if (item.description != null && Localization.currentLocaleID == 1)
@@ -315,6 +316,7 @@ public class InventoryManager : MonoBehaviour
             // "Empty" is the default name from the Item constructor, so blank slots show no name.
             if (item.itemName != "Empty" && Localization.currentLocaleID == 0)
             {
+                selectedItemName.isRightToLeftText = false;
                 selectedItemName.text = item.itemName;
             }
             else if (item.itemName != "Empty" && Localization.currentLocaleID == 1)

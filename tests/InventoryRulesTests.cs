@@ -48,7 +48,7 @@ public class InventoryRulesTests
     }
 
     [Fact]
-    public void AFullBagRefusesANewItemButStillStacks()
+    public void AFullBagRefusesANewItemButStillStacksUntilACellIsEmptied()
     {
         var bag = new Inventory(1, 1);
         bag.addItemToInventory(Herb("Sage", 2));
@@ -58,27 +58,29 @@ public class InventoryRulesTests
         Assert.Equal(2, bag.items[0][0].itemID);
         Assert.True(bag.addItemToInventory(Herb("Sage", 2)));
         Assert.Equal(2, bag.items[0][0].stackSize);
+        // Once a cell is emptied, the bag takes a new item again.
+        bag.removeItemFromInventory(0, 0);
+        Assert.True(bag.addItemToInventory(Herb("Mistletoe", 3)));
     }
 
     [Fact]
-    public void RemovingByIdTakesFromEveryMatchingStackButNeverBelowZero()
+    public void RemovingByIdTakesTheAmountFromTheMatchingStacksInTurnAndEmptiesTheCellsItUsesUp()
     {
         var bag = new Inventory(2, 2);
         bag.addItemToInventory(Herb("Sage", 2, count: 9));
         bag.addItemToInventory(Herb("Sage", 2, count: 4));
         bag.addItemToInventory(Herb("Mistletoe", 3, count: 5));
 
-        bag.removeItemsFromInventoryByID(2, 5);
+        bag.removeItemsFromInventoryByID(2, 11);
 
-        Assert.Equal(4, bag.items[0][0].stackSize);
-        Assert.Equal(4, bag.items[0][1].stackSize);
+        Assert.Equal(0, bag.items[0][0].itemID);
+        Assert.Equal(2, bag.items[0][1].stackSize);
         Assert.Equal(5, bag.items[1][0].stackSize);
         Assert.False(bag.items[1][0].decreaseStackSize(6));
         Assert.Equal(5, bag.items[1][0].stackSize);
 
         bag.removeAllOfItem(2);
 
-        Assert.Equal(0, bag.items[0][0].itemID);
         Assert.Equal(0, bag.items[0][1].itemID);
         Assert.Equal(3, bag.items[1][0].itemID);
     }

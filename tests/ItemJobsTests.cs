@@ -240,6 +240,31 @@ public class ItemJobsTests : SceneTests
     }
 
     [Fact]
+    public void ARecipeIsNotMadeWhileTheFullBagCannotTakeTheEarlierResult()
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            PickUp("Wolfsbane");
+            PickUp("Mistletoe");
+        }
+        OpenTheTable();
+        ToBench("Sword", "Mistletoe");
+        Craft();
+        Assert.Equal("Poison Sword", Bench()[5]);
+        for (int id = 300; Player.inventory.addItemToInventory(new Item("Stone", null, "", 1, 1, id, new List<ItemCategories> { ItemCategories.All }, "")); id++)
+        {
+        }
+        for (int step = 0; step < 6 && Bag.cursorIsInCraftingMenu; step++)
+        {
+            Lines("a", "wait");
+        }
+        ToBench("Wolfsbane", "Wolfsbane", "Mistletoe");
+        Craft();
+        Assert.Equal(1, Count("NOTHING WAS MADE"));
+        Assert.Equal(new[] { "Wolfsbane", "Wolfsbane", "Mistletoe", "Empty", "Empty", "Poison Sword" }, Bench());
+    }
+
+    [Fact]
     public void AWrongMixMakesNothingAndClosingReturnsTheBenchFromEitherSide()
     {
         PickUp("Sage");

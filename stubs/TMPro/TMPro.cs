@@ -15,6 +15,7 @@ namespace TMPro
         Left,
         Right,
         MidlineRight,
+        MidlineLeft,
     }
 
     public class TMP_FontAsset : UnityEngine.Object
