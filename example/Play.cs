@@ -107,7 +107,7 @@ public static class Play
         {
             string drawn = c switch
             {
-                TMP_Text t when t.enabled => "\"" + t.text.Replace("\n", " / ") + "\" size " + t.fontSize + Alpha(t.color.a * t.crossFadeAlpha),
+                TMP_Text t when t.enabled => "\"" + t.text.Replace("\n", " / ") + "\" size " + t.fontSize + (t.isRightToLeftText ? " right to left" : "") + Alpha(t.color.a * t.crossFadeAlpha),
                 Image i when i.enabled => "image " + Name(i.sprite) + " fill " + i.fillAmount.ToString("0.00") + " alpha " + i.color.a.ToString("0.00"),
                 TMP_Dropdown d => "dropdown " + d.value,
                 SpriteRenderer s when s.enabled => "sprite " + Name(s.sprite) + " at " + s.transform.position + " tilt " + Tilt(s.transform.rotation) + Facing(Root(s.transform)),

@@ -110,6 +110,9 @@ public class CodexManager : MonoBehaviour
         if (itemList.Count == 0 && Localization.currentLocaleID ==  0)
         {
             image.sprite = blankImage;
+            nameText.isRightToLeftText = false;
+            dataText.isRightToLeftText = false;
+            dataText.alignment = TMPro.TextAlignmentOptions.Left;
             nameText.text = "";
             dataText.text = "No Entries. Keep Exploring!";
         } 
@@ -122,14 +125,17 @@ public class CodexManager : MonoBehaviour
         else if (Localization.currentLocaleID == 0)
         {
             image.sprite = itemList[itemIndex].sprite;
+            nameText.isRightToLeftText = false;
+            dataText.isRightToLeftText = false;
+            dataText.alignment = TMPro.TextAlignmentOptions.Left;
             nameText.text = itemList[itemIndex].name;
             dataText.text = itemList[itemIndex].data;
         } 
         else if (Localization.currentLocaleID == 1)
         {
             image.sprite = itemList[itemIndex].sprite;
-            // These right-to-left and alignment settings persist on the text components after this
-            // call.
+            // These right-to-left and alignment settings stay on the text components until locale 0
+            // turns them off above.
             nameText.isRightToLeftText = true;
             nameText.text = itemList[itemIndex].name;
             dataText.isRightToLeftText = true;

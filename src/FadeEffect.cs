@@ -33,10 +33,10 @@ public class FadeEffect : MonoBehaviour
         originalAlphas = new List<float>();
         foreach (Image img in imagesToDisplay)
         {
+            // Stored for null entries too, so the alphas keep the list's indices.
+            originalAlphas.Add(img != null ? img.color.a : 0f);
             if (img != null)
             {
-                originalAlphas.Add(img.color.a); 
-
                 Color color = img.color;
                 img.color = new Color(color.r, color.g, color.b, 0f);
             }

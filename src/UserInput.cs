@@ -276,6 +276,7 @@ public class UserInput : MonoBehaviour
 
         //Dont change
         Cursor.lockState = CursorLockMode.Confined;
+        Cursor.visible = true;
         PlayerInputItem.actions = TwoHandedControls;
         SetupInputActions();
 

@@ -411,7 +411,7 @@ public class ItemJobsTests : SceneTests
     }
 
     [Fact]
-    public void InHebrewTheTipsAreTheHebrewOnes()
+    public void InHebrewTheTipsAreTheHebrewOnesReadRightToLeft()
     {
         Play.Start("MainMenu");
         Lines("click SettingsButton", "choose LanguageDropdown 1");
@@ -419,5 +419,12 @@ public class ItemJobsTests : SceneTests
         Player.transform.position = new Vector3(3f, MainScene.Ground, 3.4f);
         Lines("wait 1", "f", "wait", "wait", "select DamageTypesTipButton");
         Assert.StartsWith("איך זה עובד: לכל דבר", Text("TipData"));
+        // Every future plan reads right to left as well.
+        Lines("click FuturePlansButton", "wait");
+        foreach (string button in new[] { "MoonCyclesTipButton", "Day/NightCycleTipButton", "PotionsTipButton", "MorePlayerAttacksTipButton", "NewMonstersTipButton", "WeaponTypesTipButton", "CharactersandVillageTipButton", "ShackTipButton", "CodexEntriesTipButton" })
+        {
+            Lines("select " + button);
+            Assert.True(GameObject.Find("FutureTipData").GetComponent<TMP_Text>().isRightToLeftText, button);
+        }
     }
 }
