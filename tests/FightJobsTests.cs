@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
+using System.Threading;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -161,7 +161,9 @@ public class FightJobsTests : SceneTests
         Assert.Equal("Adult Ghoul", GameObject.Find("CodexName").GetComponent<TMP_Text>().text);
         // With no clear spot left on the stage, the next death spawns no ghoul and the game goes on.
         EnemyManager.Singleton.noSpawnRadius = 1000f;
-        Assert.True(Task.Run(() => newGhoul.GetComponent<AdultGhoulMovement>().TakeDamage(1000f)).Wait(10000));
+        var kill = new Thread(() => newGhoul.GetComponent<AdultGhoulMovement>().TakeDamage(1000f)) { IsBackground = true };
+        kill.Start();
+        Assert.True(kill.Join(10000));
         Lines("wait");
         Assert.Null(GameObject.Find("Ghoul(Clone)"));
     }
