@@ -39,6 +39,9 @@ public class ItemJobsTests : SceneTests
 
     private static bool Shown(string name) => GameObject.Find(name) != null;
 
+    /// <summary>The tip buttons on the board's Future Plans tab.</summary>
+    private static readonly string[] FutureTipButtons = new[] { "MoonCyclesTipButton", "Day/NightCycleTipButton", "PotionsTipButton", "MorePlayerAttacksTipButton", "NewMonstersTipButton", "WeaponTypesTipButton", "CharactersandVillageTipButton", "ShackTipButton", "CodexEntriesTipButton" };
+
     /// <summary>Puts a herb of that kind under the hunter for a frame, so it is picked up.</summary>
     private static void PickUp(string herb)
     {
@@ -396,7 +399,7 @@ public class ItemJobsTests : SceneTests
         }
         Lines("click FuturePlansButton", "wait");
         Assert.False(Shown("CurrentTips"));
-        foreach (string button in new[] { "MoonCyclesTipButton", "Day/NightCycleTipButton", "PotionsTipButton", "MorePlayerAttacksTipButton", "NewMonstersTipButton", "WeaponTypesTipButton", "CharactersandVillageTipButton", "ShackTipButton", "CodexEntriesTipButton" })
+        foreach (string button in FutureTipButtons)
         {
             Lines("select " + button);
             tips.Add(Text("FutureTipData"));
@@ -421,7 +424,7 @@ public class ItemJobsTests : SceneTests
         Assert.StartsWith("איך זה עובד: לכל דבר", Text("TipData"));
         // Every future plan reads right to left as well.
         Lines("click FuturePlansButton", "wait");
-        foreach (string button in new[] { "MoonCyclesTipButton", "Day/NightCycleTipButton", "PotionsTipButton", "MorePlayerAttacksTipButton", "NewMonstersTipButton", "WeaponTypesTipButton", "CharactersandVillageTipButton", "ShackTipButton", "CodexEntriesTipButton" })
+        foreach (string button in FutureTipButtons)
         {
             Lines("select " + button);
             Assert.True(GameObject.Find("FutureTipData").GetComponent<TMP_Text>().isRightToLeftText, button);
