@@ -149,28 +149,28 @@ public class AdultGhoulMovement : CombatCharacter
         if (Localization.currentLocaleID == 0)
         {
             string title = "Adult Ghoul";
-            Sprite spri = ghoulSprite;
+            Sprite sprite = ghoulSprite;
             string summary = "";
-            int u = 0;
-            int h = 0;
-            int m = 0;
-            List<ItemCategories> cats = new List<ItemCategories>() { ItemCategories.Monster, ItemCategories.All };
-            string long_desc = "      This creature, born of hunger and desperation, feasts on the dead flesh of humans. They can be found wherever corpses may lay.\n      Ghouls reek of the rotting flesh they consume and seemingly grow stronger from this. They are identifiable from their gaunt bodies, long limbs, and sharp teeth.\n      They are often found near burial sites and graveyards during the darkest hours of the night.";
-            Item ghoulCodex = new Item(title, spri, summary, u, h, m, cats, long_desc);
+            int maxStackSize = 0;
+            int stackSize = 0;
+            int itemID = 0;
+            List<ItemCategories> categories = new List<ItemCategories>() { ItemCategories.Monster, ItemCategories.All };
+            string codexDescription = "      This creature, born of hunger and desperation, feasts on the dead flesh of humans. They can be found wherever corpses may lay.\n      Ghouls reek of the rotting flesh they consume and seemingly grow stronger from this. They are identifiable from their gaunt bodies, long limbs, and sharp teeth.\n      They are often found near burial sites and graveyards during the darkest hours of the night.";
+            Item ghoulCodex = new Item(title, sprite, summary, maxStackSize, stackSize, itemID, categories, codexDescription);
 
             codexManager.AddItemCodex(ghoulCodex);
         }
         else if (Localization.currentLocaleID == 1)
         {
             string title = "שֵׁד";
-            Sprite spri = ghoulSprite;
+            Sprite sprite = ghoulSprite;
             string summary = "";
-            int u = 0;
-            int h = 0;
-            int m = 0;
-            List<ItemCategories> cats = new List<ItemCategories>() { ItemCategories.Monster, ItemCategories.All };
-            string long_desc = "היצור הזה, שנולד מרעב וייאוש, מתענג על בשר גוויות. הם יכולים להימצא בכל מקום בו עשויות להיות גופות. שדים מסריחים מריח הבשר הנרקב שהן צורכים ולכאורה מתחזקים מכך. ניתן לזהות אותם על פי גופם הכחוש, הגפיים הארוכים והשיניים החדות. הם נמצאים לעתים קרובות ליד אתרי קבורה ובתי קברות בשעות החשוכות ביותר של הלילה.";
-            Item ghoulCodex = new Item(title, spri, summary, u, h, m, cats, long_desc);
+            int maxStackSize = 0;
+            int stackSize = 0;
+            int itemID = 0;
+            List<ItemCategories> categories = new List<ItemCategories>() { ItemCategories.Monster, ItemCategories.All };
+            string codexDescription = "היצור הזה, שנולד מרעב וייאוש, מתענג על בשר גוויות. הם יכולים להימצא בכל מקום בו עשויות להיות גופות. שדים מסריחים מריח הבשר הנרקב שהן צורכים ולכאורה מתחזקים מכך. ניתן לזהות אותם על פי גופם הכחוש, הגפיים הארוכים והשיניים החדות. הם נמצאים לעתים קרובות ליד אתרי קבורה ובתי קברות בשעות החשוכות ביותר של הלילה.";
+            Item ghoulCodex = new Item(title, sprite, summary, maxStackSize, stackSize, itemID, categories, codexDescription);
 
             codexManager.AddItemCodex(ghoulCodex);
         }

@@ -15,14 +15,14 @@ public class Item
     /// <summary>
     /// The defaults make up the empty-slot marker: the name "Empty", ID 0 and a max stack of 0.
     /// </summary>
-    public Item(string itemName = "Empty", Sprite asset = null, string description = "", int stackSize = 0, int weight = 0, int slots = 0, List<ItemCategories> categories = null, string codexDescription = "")
+    public Item(string itemName = "Empty", Sprite asset = null, string description = "", int maxStackSize = 0, int stackSize = 0, int itemID = 0, List<ItemCategories> categories = null, string codexDescription = "")
     {
         this.itemName = itemName;
         this.asset = asset;
         this.description = description;
-        this.maxStackSize = stackSize;
-        this.stackSize = weight;
-        this.itemID = slots;
+        this.maxStackSize = maxStackSize;
+        this.stackSize = stackSize;
+        this.itemID = itemID;
         this.itemTypes = categories;
         this.codexDescription = codexDescription;
     }

@@ -48,35 +48,35 @@ public class ItemContainer : MonoBehaviour
                     spriteRenderer.sprite = spriteAssetsByItemID[0];
                     break;
                 case 1:
-                    // This call passes slots positionally as 1, matching the ID. Every other case
-                    // here passes slots equal to the item's ID in the same way.
+                    // This call passes itemID positionally as 1, matching the ID. Every other case
+                    // here passes itemID by name, equal to the item's ID.
                     setItem(new Item(itemName: "Wolfsbane", asset: spriteAssetsByItemID[1],
                         description: "Useful in poisons and alchemy, this plant can be found in moisture dense forests.",
-                        stackSize: 10, weight: 1, 1, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, 1, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "Wolfsbane, or aconite, is a toxic plant used in poisons and sedatives. This plant can also be used to reduce fever and blood pressure as well as a diuretic."));
                     break;
                 case 2:
                     setItem(new Item(itemName: "Sage", asset: spriteAssetsByItemID[2],
                         description: "Used in healing and strengthening the body, sage can be found along the coast.",
-                        stackSize: 10, weight: 1, slots: 2, categories: new List<ItemCategories> { ItemCategories.Consumable, ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, itemID: 2, categories: new List<ItemCategories> { ItemCategories.Consumable, ItemCategories.Material, ItemCategories.All },
                         codexDescription: "Sage can be used in various medical treatments such as pain relief, reducing inflammation, and fighting viral infections. Sage grows as a bush with gray-green fuzzy leaves. It often grows near the coastal regions."));
                     break;
                 case 3:
                     setItem(new Item(itemName: "Mistletoe", asset: spriteAssetsByItemID[3],
                         description: "This parasitic plant is used in poisons and medicine. It can be found growing on trees.",
-                        stackSize: 10, weight: 1, slots: 3, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, itemID: 3, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "A useful parasitic plant that is entirely toxic. This plant can be used to create potent poison as well as for medicinal purposes. Mistletoe is identifiable by its oval leaves that grow in pairs and white flowers with four petals."));
                     break;
                 case 4:
                     setItem(new Item(itemName: "Swamp Lily", asset: spriteAssetsByItemID[4],
                         description: "This plant is used in medicine and alchemy. It can be found along rivers and streams.",
-                        stackSize: 10, weight: 1, slots: 4, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, itemID: 4, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "This plant is traditionally used in food preparation but can be used to treat fever, minor poisoning, and inflammation. You can identify this plant by its long white petals and fragrant scent. It will likely be found along the banks of rivers and streams."));
                     break;
                 case 5:
                     setItem(new Item(itemName: "Ghoul Heart", asset: spriteAssetsByItemID[5],
                         description: "The heart of a ghoul has alchemical properties useful in strengthening the body.",
-                        stackSize: 5, weight: 1, slots: 5, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 5, stackSize: 1, itemID: 5, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "The heart of a Ghoul is the first thing that is corrupted by the act of cannibalism. As all Ghouls are believed to have once been human, this is the part of them that changes first before their appearance betrays their true nature."));
                     break;
                 // Weapon and potion IDs start at 100 and 200, but their sprites sit straight after
@@ -84,19 +84,19 @@ public class ItemContainer : MonoBehaviour
                 case 100:
                     setItem(new Item(itemName: "Sword", asset: spriteAssetsByItemID[6],
                         description: "The Hunter's weapon of choice.",
-                        stackSize: 1, weight: 1, slots: 100, categories: new List<ItemCategories> { ItemCategories.Weapon, ItemCategories.All },
+                        maxStackSize: 1, stackSize: 1, itemID: 100, categories: new List<ItemCategories> { ItemCategories.Weapon, ItemCategories.All },
                     codexDescription: "The Hunter's weapon of choice."));
                     break;
                 case 200:
                     setItem(new Item(itemName: "Health Potion", asset: spriteAssetsByItemID[7],
                         description: "A healing salve to help bolster your strength.",
-                        stackSize: 3, weight: 1, slots: 200, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
+                        maxStackSize: 3, stackSize: 1, itemID: 200, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
                         codexDescription: "A healing salve to help bolster your strength."));
                     break;
                 case 201:
                     setItem(new Item(itemName: "Monster Potion", asset: spriteAssetsByItemID[8],
                         description: "An odd mix of nature and monstrosity. It doesn't look very appetizing... ",
-                        stackSize: 1, weight: 1, slots: 201, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
+                        maxStackSize: 1, stackSize: 1, itemID: 201, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
                         codexDescription: "An odd mix of nature and monstrosity. It doesn't look very appetizing..."));
                     // An ItemID with no case leaves item null and the sprite unchanged.
                     break;
@@ -115,49 +115,49 @@ public class ItemContainer : MonoBehaviour
                 case 1:
                     setItem(new Item(itemName: "Wolfsbane", asset: spriteAssetsByItemID[1],
                         description: "Useful in poisons and alchemy, this plant can be found in moisture dense forests.",
-                        stackSize: 10, weight: 1, 1, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, 1, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "Wolfsbane, or aconite, is a toxic plant used in poisons and sedatives. This plant can also be used to reduce fever and blood pressure as well as a diuretic."));
                     break;
                 case 2:
                     setItem(new Item(itemName: "Sage", asset: spriteAssetsByItemID[2],
                         description: "Used in healing and strengthening the body, sage can be found along the coast.",
-                        stackSize: 10, weight: 1, slots: 2, categories: new List<ItemCategories> { ItemCategories.Consumable, ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, itemID: 2, categories: new List<ItemCategories> { ItemCategories.Consumable, ItemCategories.Material, ItemCategories.All },
                         codexDescription: "Sage can be used in various medical treatments such as pain relief, reducing inflammation, and fighting viral infections. Sage grows as a bush with gray-green fuzzy leaves. It often grows near the coastal regions."));
                     break;
                 case 3:
                     setItem(new Item(itemName: "Mistletoe", asset: spriteAssetsByItemID[3],
                         description: "This parasitic plant is used in poisons and medicine. It can be found growing on trees.",
-                        stackSize: 10, weight: 1, slots: 3, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, itemID: 3, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "A useful parasitic plant that is entirely toxic. This plant can be used to create potent poison as well as for medicinal purposes. Mistletoe is identifiable by its oval leaves that grow in pairs and white flowers with four petals."));
                     break;
                 case 4:
                     setItem(new Item(itemName: "Swamp Lily", asset: spriteAssetsByItemID[4],
                         description: "This plant is used in medicine and alchemy. It can be found along rivers and streams.",
-                        stackSize: 10, weight: 1, slots: 4, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 10, stackSize: 1, itemID: 4, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "This plant is traditionally used in food preparation but can be used to treat fever, minor poisoning, and inflammation. You can identify this plant by its long white petals and fragrant scent. It will likely be found along the banks of rivers and streams."));
                     break;
                 case 5:
                     setItem(new Item(itemName: "לב השד", asset: spriteAssetsByItemID[5],
                         description: "ללב של גולן יש תכונות אלכימיות שימושיות בחיזוק הגוף.",
-                        stackSize: 5, weight: 1, slots: 5, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
+                        maxStackSize: 5, stackSize: 1, itemID: 5, categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All },
                         codexDescription: "לב השד הוא הדבר הראשון שמושחת על ידי מעשה הקניבליזם. האמונה היא שכל השדים היו פעם בני אדם, זה החלק שלהם שמשתנה קודם כל לפני שהמראה שלהם מסגיר את הטבע האמיתי שלהם."));
                     break;
                 case 100:
                     setItem(new Item(itemName: "Sword", asset: spriteAssetsByItemID[6],
                         description: "The Hunter's weapon of choice.",
-                        stackSize: 1, weight: 1, slots: 100, categories: new List<ItemCategories> { ItemCategories.Weapon, ItemCategories.All },
+                        maxStackSize: 1, stackSize: 1, itemID: 100, categories: new List<ItemCategories> { ItemCategories.Weapon, ItemCategories.All },
                     codexDescription: "The Hunter's weapon of choice."));
                     break;
                 case 200:
                     setItem(new Item(itemName: "Health Potion", asset: spriteAssetsByItemID[7],
                         description: "A healing salve to help bolster your strength.",
-                        stackSize: 3, weight: 1, slots: 200, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
+                        maxStackSize: 3, stackSize: 1, itemID: 200, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
                         codexDescription: "A healing salve to help bolster your strength."));
                     break;
                 case 201:
                     setItem(new Item(itemName: "Monster Potion", asset: spriteAssetsByItemID[8],
                         description: "An odd mix of nature and monstrosity. It doesn't look very appetizing... ",
-                        stackSize: 1, weight: 1, slots: 201, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
+                        maxStackSize: 1, stackSize: 1, itemID: 201, categories: new List<ItemCategories> { ItemCategories.Potion, ItemCategories.Consumable, ItemCategories.All },
                         codexDescription: "An odd mix of nature and monstrosity. It doesn't look very appetizing..."));
                     break;
             }

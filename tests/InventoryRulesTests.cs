@@ -9,7 +9,7 @@ using Xunit;
 public class InventoryRulesTests
 {
     private static Item Herb(string name, int id, int count = 1, int maxStack = 10) =>
-        new Item(itemName: name, asset: null, description: "", stackSize: maxStack, weight: count, slots: id,
+        new Item(itemName: name, asset: null, description: "", maxStackSize: maxStack, stackSize: count, itemID: id,
             categories: new List<ItemCategories> { ItemCategories.Material, ItemCategories.All }, codexDescription: "");
 
     [Fact]
