@@ -148,7 +148,7 @@ public class CombatCharacter : Character
     {
         // Only colliders on attackableLayers within the weapon's range of the attack point are
         // hit. The character's own collider is skipped below.
-        Collider[] hitEnemies = Physics.OverlapSphere(attackPoint.position, eqippedWeapon.range, (int)attackableLayers);
+        Collider[] hitEnemies = Physics.OverlapSphere(attackPoint.position, eqippedWeapon.range, attackableLayers);
 
         foreach (Collider hit in hitEnemies)
         {
@@ -289,8 +289,7 @@ public class CombatCharacter : Character
         foreach (ElementalType type in attackingElementalTypes)
         {
             /// calculates the damage based on all the elements.
-            float temp = strengthsAndWeaknesses[type];
-            damageTaken *= temp;
+            damageTaken *= strengthsAndWeaknesses[type];
         }
 
         // Health can drop below zero and the damage text shows the scaled amount.
@@ -431,10 +430,7 @@ public class CombatCharacter : Character
     {
         if (damageTextPrefab != null)
         {
-            Vector3 spawnPosition = transform.position;
-            Vector3 pos = new Vector3(spawnPosition.x, spawnPosition.y, spawnPosition.z);
-
-            GameObject damageTextObject = Instantiate(damageTextPrefab, pos, Quaternion.identity);
+            GameObject damageTextObject = Instantiate(damageTextPrefab, transform.position, Quaternion.identity);
             TextMeshPro damageText = damageTextObject.GetComponent<TextMeshPro>();
 
 
@@ -482,13 +478,13 @@ public class CombatCharacter : Character
     {
         for(int i = 0; i < drops.Count; i++)
         {
-            GameObject temp=Instantiate(itemPickupPrefab, transform.position, Quaternion.identity);
-            ItemContainer itemCon = temp.GetComponent<ItemContainer>();
+            GameObject pickup=Instantiate(itemPickupPrefab, transform.position, Quaternion.identity);
+            ItemContainer itemCon = pickup.GetComponent<ItemContainer>();
             itemCon.setItem(drops[i]);
             itemCon.spriteRenderer.sprite= drops[i].asset;
             // Each pickup gets a mostly upward random impulse of about 1 so that piled drops
             // scatter.
-            temp.GetComponent<Rigidbody>().AddForce(Random.Range(-.2f, .2f), Random.Range(.8f, 1.2f), Random.Range(-.2f, .2f), ForceMode.Impulse);
+            pickup.GetComponent<Rigidbody>().AddForce(Random.Range(-.2f, .2f), Random.Range(.8f, 1.2f), Random.Range(-.2f, .2f), ForceMode.Impulse);
         }
     }
 
@@ -647,7 +643,7 @@ public class CombatCharacter : Character
                 if (checkEffect.effectType == effectToApply.effectType)
                 {
                     if (!checkEffect.permanent && (checkEffect.timeCount < effectToApply.timeCount
-                        || checkEffect.effectLevel < 1))
+                        || checkEffect.effectLevel < effectToApply.effectLevel))
                     {
                         effectToApply.startEffect(this);
                         activeStatusEffects[i] = effectToApply;
