@@ -188,8 +188,8 @@ public class CodexManager : MonoBehaviour
 
         // Using <= also covers the -1 passed for an empty list, which hides both buttons and moves
         // focus to the All tab.
-        bool isFirstPage = (itemIndex <= 0) ? true : false;
-        bool isLastPage = (itemIndex == itemList.Count-1) ? true : false;
+        bool isFirstPage = itemIndex <= 0;
+        bool isLastPage = itemIndex == itemList.Count-1;
         nextPageButton.gameObject.SetActive(!isFirstPage);
         prevPageButton.gameObject.SetActive(!isLastPage);
 

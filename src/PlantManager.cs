@@ -34,8 +34,7 @@ public class PlantManager : MonoBehaviour
         //populate the array with the spawnables
         GameObject[] prefabArray = new GameObject[] { sage, mistletoe, swamplily, wolfsbane };
 
-        // The bound of 4 must match the length of prefabArray.
-        for (int i = 0; i < 4; i++) //for each prefab
+        for (int i = 0; i < prefabArray.Length; i++) //for each prefab
         {
             for (int j = 0; j < 3; j++) //spawns each type of plant 3 times
             {

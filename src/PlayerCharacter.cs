@@ -208,7 +208,7 @@ public class PlayerCharacter : CombatCharacter
         // below.
         finalMovement *= 30;
 
-        // Lines 306–311 take the larger magnitude of x and z, not the vector length. (-3,_,2)
+        // The lines below take the larger magnitude of x and z, not the vector length. (-3,_,2)
         // gives 3, and (4,_,4) gives 4 rather than 5.66.
         float maxValue = Mathf.Max(rb.velocity.x, rb.velocity.z);
 
@@ -244,9 +244,8 @@ public class PlayerCharacter : CombatCharacter
          
          
 
-        // This local hides the inherited movementSpeed inside Roll.
-        Vector3 movementSpeed = movement * rollSpeed; 
-        rb.AddForce(movementSpeed, ForceMode.Impulse); 
+        Vector3 rollForce = movement * rollSpeed; 
+        rb.AddForce(rollForce, ForceMode.Impulse); 
         animator.SetBool("Rolling", true);
         currentCondition = HunterStates.rolling; 
 
