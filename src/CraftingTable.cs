@@ -433,12 +433,12 @@ public class CraftingTable : MonoBehaviour
     public void MakeItems()
     {
         // create int to hold how many entries of each number has in the CraftingList
-        int countMushrooms = 0;
-        int countHerbs = 0;
-        int countStickRock = 0;
-        int countFlowers = 0;
-        int countMonsterEye = 0;
-        int countMistltoe = 0;
+        int countWolfsbane = 0;
+        int countSage = 0;
+        int countMistletoe = 0;
+        int countSwampLily = 0;
+        int countGhoulHeart = 0;
+        int countSword = 0;
         int countEmpty = 0;
         CraftingList(craftingSlotItems[0].itemID, craftingSlotItems[1].itemID, craftingSlotItems[2].itemID, craftingSlotItems[3].itemID);
 
@@ -446,27 +446,27 @@ public class CraftingTable : MonoBehaviour
         // The counts do not depend on y, so all four passes give the same result.
         for (int y = 1; y < 5; y++)
         {
-            countMushrooms = collectedItemIDs.Count(w => w == 1);
-            countHerbs = collectedItemIDs.Count(w => w == 2);
-            countStickRock = collectedItemIDs.Count(w => w == 3);
-            countFlowers = collectedItemIDs.Count(w => w == 4);
-            countMonsterEye = collectedItemIDs.Count(w => w == 5);
-            countMistltoe = collectedItemIDs.Count(w => w == 100);
+            countWolfsbane = collectedItemIDs.Count(w => w == 1);
+            countSage = collectedItemIDs.Count(w => w == 2);
+            countMistletoe = collectedItemIDs.Count(w => w == 3);
+            countSwampLily = collectedItemIDs.Count(w => w == 4);
+            countGhoulHeart = collectedItemIDs.Count(w => w == 5);
+            countSword = collectedItemIDs.Count(w => w == 100);
             countEmpty = collectedItemIDs.Count(w => w == 0);
         }
 
         // A recipe is made only once any earlier result still in slot 5 has gone to the inventory;
         // a full inventory keeps it there, and nothing is made. An empty slot 5 (ID 0) always goes.
-        // Mistletoe (100) and stick/rock (3) with two empty slots. Besides the item, this also
+        // Sword (100) and mistletoe (3) with two empty slots. Besides the item, this also
         // sets the poison element on the equipped weapon.
-        if (countMistltoe == 1 && countStickRock == 1 && countEmpty == 2 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
+        if (countSword == 1 && countMistletoe == 1 && countEmpty == 2 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
         {
             Debug.Log("POISON SWORD");
-            for (int q = 0; q < 4; q++)
+            for (int i = 0; i < 4; i++)
             {
                 // Ingredients are removed only once a recipe has matched; on no match they stay
                 // put.
-                RemoveItemFromCraftingSlots(q);
+                RemoveItemFromCraftingSlots(i);
             }
             //display name of item in
             if (Localization.currentLocaleID == 0)
@@ -488,12 +488,12 @@ public class CraftingTable : MonoBehaviour
             poisonWeapon.weaponElements = new List<ElementalType> { ElementalType.ToxicM };
             PlayerCharacter.Singleton.SetEquippedWeapon(poisonWeapon);
         }
-        else if (countMushrooms == 2 && countStickRock == 1 && countEmpty == 1 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
+        else if (countWolfsbane == 2 && countMistletoe == 1 && countEmpty == 1 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
         {
             Debug.Log("HEALTH POTION");
-            for (int w = 0; w < 4; w++)
+            for (int i = 0; i < 4; i++)
             {
-                RemoveItemFromCraftingSlots(w);
+                RemoveItemFromCraftingSlots(i);
             }
             //display name of item in
             if (Localization.currentLocaleID == 0)
@@ -511,12 +511,12 @@ public class CraftingTable : MonoBehaviour
             }
 
         }
-        else if (countMonsterEye == 1 && countMushrooms == 1 && countHerbs == 1 && countFlowers == 1 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
+        else if (countGhoulHeart == 1 && countWolfsbane == 1 && countSage == 1 && countSwampLily == 1 && InventoryManager.Instance.inventory.addItemToInventory(craftingSlotItems[5]))
         {
             Debug.Log("MONSTER POTION");
-            for (int e = 0; e < 4; e++)
+            for (int i = 0; i < 4; i++)
             {
-                RemoveItemFromCraftingSlots(e);
+                RemoveItemFromCraftingSlots(i);
             }
             //display name of item in
             if(Localization.currentLocaleID == 0)

@@ -214,7 +214,7 @@ public class InventoryManager : MonoBehaviour
     {
         // Items not handled by ID below are ignored. Healing items do nothing at full health and
         // are not used up.
-        if (inventory.items[coords.x][coords.y].itemID == 2) // regen fruit 
+        if (inventory.items[coords.x][coords.y].itemID == 2) // sage
         {
             if (PlayerCharacter.Singleton.currentHealth == PlayerCharacter.Singleton.maxHealth) // don't heal if no damage taken
             {
@@ -233,7 +233,7 @@ public class InventoryManager : MonoBehaviour
             }
             RefreshInventoryUI();
         }
-        else if (inventory.items[coords.x][coords.y].itemID == 200) // honey Jar
+        else if (inventory.items[coords.x][coords.y].itemID == 200) // health potion
         {
             if (PlayerCharacter.Singleton.currentHealth == PlayerCharacter.Singleton.maxHealth) // don't heal if no damage taken
             {
@@ -505,7 +505,7 @@ public class InventoryManager : MonoBehaviour
         if (item != null) //Probably redundant but this forbids from putting items in inventory without initializing with value
         {
             // An item ID of 0 marks an empty slot, which shows the slot's default icon.
-            UIInventory[col][row].image.sprite = item.itemID != 00 ? item.asset : UIInventory[col][row].defaultSlotIcon;
+            UIInventory[col][row].image.sprite = item.itemID != 0 ? item.asset : UIInventory[col][row].defaultSlotIcon;
             UIInventory[col][row].itemQuantity.text = item.stackSize.ToString();
 
             // The count is shown only for stacks of more than one.
