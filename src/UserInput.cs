@@ -139,15 +139,13 @@ public class UserInput : MonoBehaviour
 
     public void SwapToUIControls()
     {
-        // These map names must match UIMapName and InGameMapName in Awake. If they differ, Update
-        // compares against a name that never matches and switches every frame.
-        PlayerInputItem.SwitchCurrentActionMap("UI");
+        PlayerInputItem.SwitchCurrentActionMap(UIMapName);
         state = InputControlsState.UI;
     }
 
     public void SwapToInGameControls()
     {
-        PlayerInputItem.SwitchCurrentActionMap("InGame");
+        PlayerInputItem.SwitchCurrentActionMap(InGameMapName);
         state = InputControlsState.InGame;
     }
 
